@@ -40,6 +40,13 @@ protected bool bDie;
 
 	}
 
+	void Update(){
+
+		FlightAi();
+
+		transform.Translate(Vector3.forward * Time.deltaTime * moveSpeed);
+	}
+
 	/// <summary>
 	/// 항공기 적AI
 	/// </summary>

@@ -7,4 +7,15 @@ public class PlaneManager : MonoBehaviour
 
     // Set when a plane is destroyed, to force a new one
     public static bool bTestMakePlane = false;
+
+    public GameObject planePrefab;
+
+    void Update()
+    {
+        if (bTestMakePlane)
+        {
+            bTestMakePlane = false;
+            Instantiate(planePrefab, transform.position, transform.rotation);
+        }
+    }
 }
