@@ -25,7 +25,7 @@ protected bool bDie;
 
 	float preDistance=1000;
 
-	public Aircraft(){
+	void Awake(){
 
 		//방어력계산 
 

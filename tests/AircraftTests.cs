@@ -68,6 +68,13 @@ public class AircraftTests : SceneTest
         Scene scene = new Scene();
         scene.plane.ApplyDamage();
         Assert.Equal(93, scene.plane.lifeValue, 0.001f);
+
+        // A plane made from the prefab in a later wave gets that wave's defense, not the prefab's.
+        PlaneManager.wave = 4;
+        Engine.Collide(scene.plane.gameObject, scene.ground);
+        Engine.Step(0.02f);
+        Aircraft made = Engine.objects.Single(o => o.active && o.tag == "Plane").GetComponent<Aircraft>();
+        Assert.Equal(0.2f, made.defenseValue, 0.0001f);
     }
 
     [Theory]
