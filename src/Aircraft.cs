@@ -278,8 +278,6 @@ protected bool bDie;
 			
 			rrg.useGravity=true;
 
-			BoxCollider box;
-			
 			foreach(GameObject pt in parts){
 
 				rrg=pt.GetComponent<Rigidbody>();
@@ -288,7 +286,7 @@ protected bool bDie;
 
 			}
 
-			box=gameObject.AddComponent("BoxCollider") as BoxCollider;
+			gameObject.AddComponent("BoxCollider");
 
 
 
