@@ -358,9 +358,9 @@ protected bool bDie;
 			}
 
 
-			Rigidbody luk=prt.GetComponent<Rigidbody>();
+			Rigidbody rrg=prt.GetComponent<Rigidbody>();
 			
-			luk.useGravity=true;
+			rrg.useGravity=true;
 
 			prt.rigidbody.AddForce(vec*500*10);
 			
