@@ -150,7 +150,7 @@ public class U3dCallAndroid
     }
 
     /// <summary>
-    /// Ws open wanpu list.
+    /// Opens the Wanpu list.
     /// </summary>
     public static void OpenWanpuList()
     {
